@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LocalizationText : MonoBehaviour
+{
+    void Start()
+    {
+        string textName = this.GetComponent<Text>().text;
+        this.GetComponent<Text>().text = LocalizationManager.GetInstance.GetValue(textName);
+    }
+}
