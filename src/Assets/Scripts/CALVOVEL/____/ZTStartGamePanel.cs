@@ -24,6 +24,7 @@ namespace CALVOVEL
             openBtn = transform.Find("bg/OpenBtn").GetComponent<Button>();
 
 
+            startBtn.onClick.AddListener(OnStartBtn);
             reviewBtn.onClick.AddListener(OnReviewBtn);
             musicBtn.onClick.AddListener(OnMusicBtn);
             openBtn.onClick.AddListener(OnOpenBtn);
