@@ -38,9 +38,16 @@ public static class Program
 
     public static string Do(string command)
     {
-        string[] words = command.Split(' ');
-        float[] numbers = words.Skip(2).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
-        GameObject target = words.Length > 1 ? Scene.Find(words[1]) : null;
+        List<string> words = command.Split(' ').ToList();
+        List<float> numbers = new List<float>();
+        float number;
+        while (words.Count > 2 && float.TryParse(words.Last(), NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+        {
+            numbers.Insert(0, number);
+            words.RemoveAt(words.Count - 1);
+        }
+        string path = string.Join(" ", words.Skip(1));
+        GameObject target = Scene.Find(path);
         int frames = 1;
         switch (words[0])
         {
@@ -49,9 +56,9 @@ public static class Program
             case "up":
                 if (target == null)
                 {
-                    return "no " + words[1];
+                    return "no " + path;
                 }
-                Vector2 at = numbers.Length > 1 ? new Vector2(numbers[0], numbers[1]) : new Vector2(Screen.width / 2f, Screen.height / 2f);
+                Vector2 at = numbers.Count > 1 ? new Vector2(numbers[0], numbers[1]) : new Vector2(Screen.width / 2f, Screen.height / 2f);
                 if (words[0] == "click")
                 {
                     Engine.Click(target, at);
@@ -62,11 +69,11 @@ public static class Program
                 }
                 else
                 {
-                    Engine.Drag(target, numbers.Length > 3 ? new[] { at, new Vector2(numbers[2], numbers[3]) } : new[] { at });
+                    Engine.Drag(target, numbers.Count > 3 ? new[] { at, new Vector2(numbers[2], numbers[3]) } : new[] { at });
                 }
                 break;
             case "wait":
-                frames = (int)Math.Ceiling(float.Parse(words[1], CultureInfo.InvariantCulture) / Step);
+                frames = (int)Math.Ceiling(float.Parse(path, CultureInfo.InvariantCulture) / Step);
                 break;
             case "back":
                 Input.keys.Add(KeyCode.Escape);

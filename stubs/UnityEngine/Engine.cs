@@ -52,12 +52,12 @@ namespace UnityEngine
             {
                 behaviour.Send("Update");
             }
-            foreach (Coroutine invoke in invokes.Where(i => i.wake <= Time.time + 0.0001f).ToList())
+            foreach (Coroutine invoke in invokes.Where(i => i.wake <= Time.time + deltaTime / 2).ToList())
             {
                 invokes.Remove(invoke);
                 invoke.owner.Send(invoke.name);
             }
-            foreach (Coroutine coroutine in coroutines.Where(c => c.frame < frameCount && c.wake <= Time.time + 0.0001f).ToList())
+            foreach (Coroutine coroutine in coroutines.Where(c => c.frame < frameCount && c.wake <= Time.time + deltaTime / 2).ToList())
             {
                 if (coroutines.Contains(coroutine))
                 {
