@@ -206,7 +206,6 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
 
         public Transform parent { get; private set; }
-        public int childCount { get { return children.Count; } }
 
         public Vector3 lossyScale { get { return parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale); } }
 
@@ -256,11 +255,6 @@ namespace UnityEngine
                 }
             }
             return found;
-        }
-
-        public void SetParent(Transform newParent)
-        {
-            SetParent(newParent, true);
         }
 
         public void SetParent(Transform newParent, bool worldPositionStays)

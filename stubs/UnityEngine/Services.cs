@@ -1,9 +1,7 @@
 // Plain stand-ins for the device and the services reached through Unity: the Android bridge (logs each call
 // and hands back empty objects), Unity Monetization (every ad finishes), Advertisements, Purchasing's types,
 // and UnityWebRequest (reads the local file at the address).
-using System;
 using System.IO;
-using System.Linq;
 
 namespace UnityEngine
 {
