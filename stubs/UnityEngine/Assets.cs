@@ -24,7 +24,6 @@ namespace UnityEngine
 
         public static void Register(string path, GameObject prefab)
         {
-            Engine.roots.Remove(prefab);
             prefabs[path] = prefab;
         }
 
