@@ -73,7 +73,11 @@ public static class Program
                 }
                 break;
             case "wait":
-                frames = (int)Math.Ceiling(float.Parse(path, CultureInfo.InvariantCulture) / Step);
+                if (!float.TryParse(path, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+                {
+                    goto default;
+                }
+                frames = (int)Math.Ceiling(number / Step);
                 break;
             case "back":
                 Input.keys.Add(KeyCode.Escape);

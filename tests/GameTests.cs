@@ -26,6 +26,7 @@ public class GameTests : Fresh
         screen = Program.Start(1136, 640);
         Assert.Contains("canvas scale 1", screen);
         Assert.Contains("Canvas/StartImage <splash> turned (0, 0, 90)", screen);
+        Assert.StartsWith("commands:", Program.Do("wait"));
     }
 
     [Fact]
@@ -60,6 +61,9 @@ public class GameTests : Fresh
         Play("click Canvas/StartGamePanel/bg/OpenBtn");
         Assert.True(UIGameManager._instance.GetStage(1, 2).section[3].isSectionOpen);
         Assert.DoesNotContain("[button, off]", Play("click Canvas/StartGamePanel/bg/StartBtn", "click Canvas/GamePanel/ChoiceBtn"));
+        Play("click " + Stages + "Stage1", "click " + Sections + "Section2");
+        Assert.Equal("日记.02", Scene.Find("Canvas/StageStrart/ShowText/Title").GetComponent<Text>().text);
+        Assert.Equal("消失的画", Scene.Find("Canvas/StageStrart/ShowText/Content").GetComponent<Text>().text);
     }
 
     [Fact]
@@ -105,6 +109,8 @@ public class GameTests : Fresh
         Play("drag Canvas/QuestionPanel/Image 300 500 400 500", "drag Canvas/QuestionPanel/Image 300 500 300 500", "up Canvas/QuestionPanel/Image");
         Assert.Equal(new Vector3(1.5f, 1.5f, 0), picture.localScale);
         Assert.Equal(new Vector3(150, 200, 0), picture.localPosition);
+        Play("drag Canvas/QuestionPanel/Image 300 500", "drag Canvas/QuestionPanel/Image 200 400", "up Canvas/QuestionPanel/Image");
+        Assert.Contains("Image <diary01> at (50, 100) scale 1.25", Play("drag Canvas/QuestionPanel/Image 300 500 400 500", "drag Canvas/QuestionPanel/Image 300 500 375 500", "up Canvas/QuestionPanel/Image"));
 
         Tap(0, 0);
         Assert.Equal(1, picture.localScale.x);
@@ -154,7 +160,10 @@ public class GameTests : Fresh
     public void HintAndAnswerCostARewardedAdUnlessBought()
     {
         Begin();
-        string screen = Play("click Canvas/GamePanel/HintBtn");
+        string screen = Play("offline", "click Canvas/GamePanel/HintBtn");
+        Assert.Contains("Canvas/AdsTextPanel/Text", screen);
+        Assert.DoesNotContain("HintText", screen);
+        screen = Play("online", "click Canvas/GamePanel/HintBtn");
         Assert.Contains("Monetization ad shown", log.ToString());
         Assert.Contains("HintText \"看看桌上的东西。\"", screen);
         Assert.DoesNotContain("SolvePanel", screen);
@@ -262,7 +271,10 @@ public class GameTests : Fresh
     public void BackKeyToastsThenQuitsWhenPressedTwiceQuickly()
     {
         Program.Start(640, 1136);
-        Play("back", "wait 2", "back");
+        Input.keys.Add(KeyCode.Escape);
+        Play("wait 0.2");
+        Input.keys.Clear();
+        Play("wait 2", "back");
         Assert.Equal(3, log.ToString().Split("makeToast(再次按下返回退出!)").Length);
         Assert.False(Application.quitting);
         Play("back");

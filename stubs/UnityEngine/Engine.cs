@@ -65,6 +65,7 @@ namespace UnityEngine
                 }
             }
             coroutines.RemoveAll(c => c.owner.gameObject.destroyed);
+            Input.lastKeys = new HashSet<KeyCode>(Input.keys);
         }
 
         public static void Clear()

@@ -49,11 +49,12 @@ namespace UnityEngine
         public static Touch[] touches = new Touch[0];
         public static Vector3 mousePosition;
         public static HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        public static HashSet<KeyCode> lastKeys = new HashSet<KeyCode>();
 
         public static int touchCount { get { return touches.Length; } }
 
         public static Touch GetTouch(int index) { return touches[index]; }
-        public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !lastKeys.Contains(key); }
     }
 
     public class Camera : Behaviour

@@ -1,6 +1,6 @@
 // Plain stand-ins for the device and the services reached through Unity: the Android bridge (logs each call
-// and hands back empty objects), Unity Monetization (every ad finishes), Advertisements, Purchasing's types,
-// and UnityWebRequest (reads the local file at the address).
+// and hands back empty objects), Unity Monetization (no ad offline, else every ad finishes), Advertisements,
+// Purchasing's types, and UnityWebRequest (reads the local file at the address).
 using System.IO;
 
 namespace UnityEngine
@@ -73,7 +73,7 @@ namespace UnityEngine.Monetization
 
         public static PlacementContent GetPlacementContent(string placementId)
         {
-            return new ShowAdPlacementContent();
+            return Application.internetReachability == NetworkReachability.NotReachable ? null : new ShowAdPlacementContent();
         }
     }
 }

@@ -65,6 +65,11 @@ public class Ads : MonoBehaviour
     public void ShowRewardedAd()
     {
         var ad = Monetization.GetPlacementContent(placementId) as ShowAdPlacementContent;
+        if (ad == null)
+        {
+            HandleShowResult(ShowResult.Failed);
+            return;
+        }
 
         ShowAdCallbacks options = new ShowAdCallbacks();
         options.finishCallback = HandleShowResult;

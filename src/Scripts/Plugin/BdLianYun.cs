@@ -33,7 +33,7 @@ public class BdLianYun : MonoBehaviour
     void Update()
     {
         //实现按两次返回键退出游戏
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (jo != null && escapeTimes == 0)
             {

@@ -27,8 +27,9 @@ namespace CALVOVEL
         private void OnSectionBtn()
         {
             UIGameManager._instance.CurrentJsonId = stageId;
-            UIGameManager._instance.GetObj(PanelName.StageStrart).GetComponent<ZTZhangJieStrart>().ChangeAllText();
             UIGameManager._instance.CurrentStageId = sectionId;
+            UIGameManager._instance.currentStage = UIGameManager._instance.GetStage(sectionId, stageId);
+            UIGameManager._instance.GetObj(PanelName.StageStrart).GetComponent<ZTZhangJieStrart>().ChangeAllText();
             UIGameManager._instance.GetObj(PanelName.ShowSectionQuestionPanel).GetComponent<ZTShowQuestionPanel>().UpdateQuestion(stageId,sectionId);
             UIGameManager._instance.GetObj(PanelName.ChoiceLevelPanel).GetComponent<ZTXuanGuanPanel>().stageScrollView.SetActive(false);//关闭作品列表防止抢夺触控
             UIGameManager._instance.OpenPanel(PanelName.ShowSectionQuestionPanel);

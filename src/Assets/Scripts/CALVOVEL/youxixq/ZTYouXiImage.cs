@@ -180,7 +180,7 @@ namespace CALVOVEL
                             float offsetDis = (DoubleTouchCurrDis - DoubleTouchLastDis) / 100;
                             transform.localScale += new Vector3(offsetDis, offsetDis, 0);//往中心缩放
                             transform.localScale = new Vector3(Mathf.Clamp(transform.localScale.x, 1.0f, 2.5f), Mathf.Clamp(transform.localScale.y, 1.0f, 2.5f), 0);//缩放的尺度范围
-                            Vector3 vector = Vector3.zero;
+                            Vector3 vector = transform.localPosition;
                             if (offsetDis < 0)
                             {
                                 if (transform.localPosition.x < -300.0f * (transform.localScale.x - 1.0f))
@@ -252,7 +252,7 @@ namespace CALVOVEL
                     float offsetDis = (DoubleTouchCurrDis - DoubleTouchLastDis) / 100;
                     transform.localScale += new Vector3(offsetDis, offsetDis, 0);//往中心缩放
                     transform.localScale = new Vector3(Mathf.Clamp(transform.localScale.x, 1.0f, 2.5f), Mathf.Clamp(transform.localScale.y, 1.0f, 2.5f), 0);//缩放的尺度范围
-                    Vector3 vector = Vector3.zero;
+                    Vector3 vector = transform.localPosition;
                     if (offsetDis < 0)
                     {                      
                         if (transform.localPosition.x < -300.0f * (transform.localScale.x - 1.0f))
