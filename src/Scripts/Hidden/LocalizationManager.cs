@@ -51,9 +51,9 @@ public class LocalizationManager
         dic.Clear();
         language = GetLanguage();
         Debug.Log(language);
-        TextAsset txt1 = Resources.Load<TextAsset>(language);
-        string[] value1 = txt1.text.Split('\n');
-        foreach (var item in value1)
+        TextAsset txt = Resources.Load<TextAsset>(language);
+        string[] lines = txt.text.Split('\n');
+        foreach (var item in lines)
         {
             if (item == null)
             {
@@ -82,14 +82,14 @@ public class LocalizationManager
     {
         UnityWebRequest request = UnityWebRequest.Get(Application.streamingAssetsPath + "/" + language);
         yield return request.SendWebRequest();
-        string[] value1 = request.downloadHandler.text.Split('\n');
-        for (int i = 0; i < value1.Length; i++)
+        string[] lines = request.downloadHandler.text.Split('\n');
+        for (int i = 0; i < lines.Length; i++)
         {
-            if (value1[i] == null)
+            if (lines[i] == null)
             {
                 continue;
             }
-            string[] strArr = value1[i].Split('=');
+            string[] strArr = lines[i].Split('=');
             if (strArr.Length < 2 || strArr[0] == null || dic.ContainsKey(strArr[0]))
             {
                 continue;

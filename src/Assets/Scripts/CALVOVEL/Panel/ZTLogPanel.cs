@@ -36,7 +36,7 @@ namespace CALVOVEL
                 gameObjects[i] = obj;
             }
 
-            Hide2();
+            HideUnanswered();
         }
 
         public override void Show()
@@ -49,7 +49,7 @@ namespace CALVOVEL
             }
         }
 
-        private void Hide2()
+        private void HideUnanswered()
         {
             for (int i = 0; i < 4; i++)
             {
