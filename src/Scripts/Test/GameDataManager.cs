@@ -29,8 +29,7 @@ public class GameDataManager
             return 0;
         }
 
-        string s = json;
-        this.jsonData = JsonUtility.FromJson<JsonData>(s);
+        this.jsonData = JsonUtility.FromJson<JsonData>(json);
         this.jsonDataList.Add(jsonData);
 
         return 1;
@@ -42,8 +41,7 @@ public class GameDataManager
             return 0;
         }
 
-        string s = json;
-        this.stageConfig = JsonUtility.FromJson<StageConfigData>(s);
+        this.stageConfig = JsonUtility.FromJson<StageConfigData>(json);
 
         return 1;
     }
