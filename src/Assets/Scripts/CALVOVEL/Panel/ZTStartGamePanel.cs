@@ -59,7 +59,7 @@ namespace CALVOVEL
                     }
                 }
             }
-            UIGameManager._instance.maxJsonId = 2;
+            UIGameManager._instance.maxJsonId = UIGameManager._instance.jsonDataList.Count;
         }
 
 
